@@ -35,6 +35,7 @@ public class LoadingManager : MonoBehaviour {
     }
     void ShowAds()
     {
+        AdmobScript.Instance.showMidScene1Add();
     }
     public void startLoading()
     {

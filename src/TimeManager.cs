@@ -45,14 +45,14 @@ public class TimeManager : MonoBehaviour {
 
     public void setPlayerCash()
     {
-       
+        PlayerPrefs.SetInt("playerCash", GameManager.PLAYER_CASH);
     }
     
 
 	// Update is called once per frame
 	void Update ()
     {
-        if(!isTimerPaused)
+        if(!isTimerPaused && !timeStop)
         {
             // this code to cut the time 
             maxTime -= Time.deltaTime;
@@ -62,8 +62,8 @@ public class TimeManager : MonoBehaviour {
             // so if the time is equal or les then 0 then we will stop the level for end game, time up..
             if (maxTime <= 0f && !timeStop)
             {
-                // timeStop makes sure timesUpNow is called only once, even though maxTime keeps
-                // going below zero.
+                // timeStop ends the countdown, so timesUpNow is called only once and "Time's UP"
+                // stays on show.
                 timeStop = true;
                 // to call timesUpNow function in GameManager script 
                 mGameManager.timesUpNow();
