@@ -45,7 +45,7 @@ namespace UnityEngine
 			foreach (var o in objects.ToArray())
 				if (o.transform.parent == null && !o.kept) o.Kill();
 			Application.loadedLevel = index;
-			SceneManager.active = new Scene { name = buildList[index].name, buildIndex = index };
+			SceneManager.active = new Scene { name = buildList[index].name };
 			building = true;
 			buildList[index].build();
 			building = false;
@@ -106,7 +106,6 @@ namespace UnityEngine
 			if (!obj) return;
 			if (t > 0) { Engine.After(t, obj, () => Destroy(obj)); return; }
 			if (obj is GameObject go) go.Kill();
-			else if (obj is Component c) { c.destroyed = true; c.gameObject.components.Remove(c); }
 			else obj.destroyed = true;
 		}
 
@@ -116,7 +115,6 @@ namespace UnityEngine
 			copy.SetActive(original.activeSelf);
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
-			copy.Wake();
 			return copy;
 		}
 
@@ -170,10 +168,8 @@ namespace UnityEngine
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
 		public T[] GetComponentsInChildren<T>() => activeInHierarchy
-			? GetComponents<T>().Concat(transform.children.SelectMany(t => t.gameObject.GetComponentsInChildren<T>())).ToArray()
+			? components.OfType<T>().Concat(transform.children.SelectMany(t => t.gameObject.GetComponentsInChildren<T>())).ToArray()
 			: new T[0];
-
-		T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
 		/// <summary>Calls the named method, private or not, on every behaviour of this object.</summary>
 		public void SendMessage(string methodName, object value = null)
@@ -303,7 +299,6 @@ namespace UnityEngine
 		static Dictionary<string, object> values = new Dictionary<string, object>();
 		public static int GetInt(string key) => values.TryGetValue(key, out var v) && v is int i ? i : 0;
 		public static void SetInt(string key, int value) => values[key] = value;
-		public static string GetString(string key) => values.TryGetValue(key, out var v) && v is string s ? s : "";
 		public static void SetString(string key, string value) => values[key] = value;
 		public static bool HasKey(string key) => values.ContainsKey(key);
 		public static void DeleteAll() => values.Clear();
@@ -333,7 +328,6 @@ namespace UnityEngine
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
-		public override string ToString() => "(" + x + ", " + y + ", " + z + ")";
 	}
 
 	public struct Quaternion
@@ -371,10 +365,8 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		Material own;
 		public bool enabled = true;
-		public Material sharedMaterial = new Material();
-		public Material material => own ??= new Material { mainTexture = sharedMaterial.mainTexture };
+		public Material material { get; } = new Material();
 	}
 
 	public class Collider : Component { }
@@ -400,7 +392,6 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		public string name;
-		public int buildIndex;
 		public GameObject[] GetRootGameObjects() => Engine.objects.Where(o => o.transform.parent == null).ToArray();
 	}
 
