@@ -1,10 +1,8 @@
-using System.Linq;
 using Invector.vCharacterController;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.Purchasing.Extension;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -166,7 +164,8 @@ public class RuleTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("adsFree"));
 		Assert.Equal(1, PlayerPrefs.GetInt("forthLocked"));
 		Assert.Equal(1, PlayerPrefs.GetInt("levelTen"));
-		Assert.Equal(1, log.ToString().Split('\n').Count(l => l.StartsWith("IAP:")));
+		Assert.Equal(1, Count("IAP: robots not purchased: the store answered unpaid"));
+		Assert.Equal(0, Count("IAP: everything not purchased: the store answered unpaid"));
 	}
 
 	[Theory]
