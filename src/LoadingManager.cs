@@ -74,9 +74,11 @@ public class LoadingManager : MonoBehaviour {
             AlmostReady();
         }    
 
-        // This runs every frame, so activation is released on the first Update after loading
-        // starts.
-        ActivateScene();
+        // Activation is released once loading holds at 0.9 and no ad is still waiting to show.
+        if (asyncOper.progress >= 0.9f && !IsInvoking("ShowAds"))
+        {
+            ActivateScene();
+        }
 
     }
 }

@@ -16,7 +16,7 @@ namespace UnityEngine
 	{
 		static (string name, Action build)[] buildList = new (string, Action)[0];
 		internal static List<GameObject> objects = new List<GameObject>();
-		static List<(Object owner, float due, Action action)> timers = new List<(Object, float, Action)>();
+		static List<(Object owner, float due, Action action, string method)> timers = new List<(Object, float, Action, string)>();
 		static List<(MonoBehaviour owner, IEnumerator routine, int frame)> routines = new List<(MonoBehaviour, IEnumerator, int)>();
 		internal static List<AsyncOperation> loads = new List<AsyncOperation>();
 		internal static bool building;
@@ -52,7 +52,8 @@ namespace UnityEngine
 			foreach (var o in objects.ToArray()) o.Wake();
 		}
 
-		internal static void After(float delay, Object owner, Action action) => timers.Add((owner, time + delay, action));
+		internal static void After(float delay, Object owner, Action action, string method = null) => timers.Add((owner, time + delay, action, method));
+		internal static bool Pending(Object owner, string method) => timers.Exists(t => t.owner == owner && t.method == method);
 
 		internal static void Run(MonoBehaviour owner, IEnumerator routine)
 		{
@@ -259,7 +260,9 @@ namespace UnityEngine
 			if (m != null) m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
 		}
 
-		public void Invoke(string methodName, float time) => Engine.After(time, this, () => Send(methodName));
+		public void Invoke(string methodName, float time) => Engine.After(time, this, () => Send(methodName), methodName);
+
+		public bool IsInvoking(string methodName) => Engine.Pending(this, methodName);
 
 		public void StartCoroutine(IEnumerator routine) => Engine.Run(this, routine);
 	}
