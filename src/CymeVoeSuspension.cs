@@ -6,9 +6,7 @@ using UnityEngine;
 /// </summary>
 public class CymeVoeSuspension : MonoBehaviour {
 	public GameObject wheel;
-	float number;
 	void Update(){
-		number = wheel.transform.localPosition.y + 0.32f;
-		transform.localPosition = new Vector3 (transform.localPosition.x,number,transform.localPosition.z);
+		transform.localPosition = new Vector3 (transform.localPosition.x,wheel.transform.localPosition.y + 0.32f,transform.localPosition.z);
 	}
 }

@@ -22,7 +22,6 @@ public class GameSceneManager : MonoBehaviour {
 		GameManager.PLAYER_CASH = PlayerPrefs.GetInt ("playerCash");
 		cash.text = " " + GameManager.PLAYER_CASH;
 		PlayerPrefs.SetInt ("adsFree", removeAds);
-		int checkAdsStatus = PlayerPrefs.GetInt ("adsFree");
 		cashPanel.SetActive (false);
 	}
 	// Use this for initialization

@@ -67,8 +67,7 @@ public class LevelLockManager : MonoBehaviour {
 			// Each unlocked button scrolls the list further. The last unlocked one wins, for
 			// example i=3 gives 4.3/10 = 0.43.
 			if (buttons [i].transform.GetComponent<Button> ().interactable == true) {
-				GameObject[] arrayElements = new GameObject[i];
-				float totalNoOfElements = arrayElements.Length + 1.3f;
+				float totalNoOfElements = i + 1.3f;
 				scrolStartElement.horizontalNormalizedPosition = totalNoOfElements / 10;
 			}
 		}

@@ -14,7 +14,6 @@ public class LoadingManager : MonoBehaviour {
     public UnityEngine.UI.Slider loadingSlider;
     AsyncOperation asyncOper;
     public GameObject Music;
-    float num;
     
 
 	// Use this for initialization

@@ -14,7 +14,6 @@ public class TimeManager : MonoBehaviour {
 
     // this what we need to show the time as a text in our level, we don't need to show hours because we know it's 0 .. if we make a level take more then an hour i will show it
     public Text timeText;
-    string str;
     bool timeStop;
     float levelTime;
 
@@ -100,7 +99,6 @@ public class TimeManager : MonoBehaviour {
         // Seconds are cut, not rounded, so 125.7 s shows as "00:02:05".
         TimeSpan ts = TimeSpan.FromSeconds(time);
         string strFormat = "{0:D2}:{1:D2}:{2:D2}";
-        str = string.Format(strFormat, ts.Hours, ts.Minutes, ts.Seconds);
-        return str;
+        return string.Format(strFormat, ts.Hours, ts.Minutes, ts.Seconds);
     }
 }
