@@ -11,7 +11,7 @@ public class LoadingManager : MonoBehaviour {
 
     public Text loadingText;
     public string LevelName;
-    public UnityEngine.UI.Slider loadingSlider;
+    public Slider loadingSlider;
     AsyncOperation asyncOper;
     public GameObject Music;
     

@@ -9,8 +9,8 @@ public class TruckSwitchManager : MonoBehaviour {
 
     public GameObject p1, p2, p3, p4;
 
-    public UnityEngine.Texture[] texture;
-    public UnityEngine.Material P3Material;
+    public Texture[] texture;
+    public Material P3Material;
     public GameObject mesh;
 
     void Awake()
