@@ -23,14 +23,14 @@ public class LevelLoader : MonoBehaviour {
 	void Update () {
 	
 	}
-	public void LevelLoad(string sceneIndex)
+	public void LevelLoad(string sceneName)
 	{
-		StartCoroutine (LoadAsynchronously (sceneIndex));
+		StartCoroutine (LoadAsynchronously (sceneName));
 	}
 
-	IEnumerator LoadAsynchronously(string sceneIndex){
+	IEnumerator LoadAsynchronously(string sceneName){
 		
-		AsyncOperation operation = SceneManager.LoadSceneAsync (sceneIndex);
+		AsyncOperation operation = SceneManager.LoadSceneAsync (sceneName);
 		while (!operation.isDone) {
 			// Unity reports progress up to 0.9 until activation. Dividing by 0.7 fills the bar
 			// early, for example 0.35 becomes 50 percent, and clamping holds it at 100 percent.

@@ -26,11 +26,11 @@ public class TruckSwitchManager : MonoBehaviour {
         switchManager(SELECTED_TRUCK);
     }
     
-    public void switchManager(int levelNumber)
+    public void switchManager(int truckNumber)
     {
         // Choices 0, 2 and 4 share model p3 and differ only by texture index 0, 1 and 2; choice 1
         // uses p1 and choice 3 uses p2. Other values change nothing.
-        switch(levelNumber)
+        switch(truckNumber)
         {
             case 0:
                 PlayerOne();
